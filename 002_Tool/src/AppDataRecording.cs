@@ -10,7 +10,7 @@ using UnityEngine;
 public class AppDataRecording
 {
     static bool isRecording = false;
-    static string url = "";
+    public static string url = "";
     static string gameId = Application.identifier;
     static string ver = SdkToU3d.GetTheVersionNumber();
 
@@ -21,8 +21,7 @@ public class AppDataRecording
         form.AddField("identifier", Application.identifier);
         form.AddField("version", ver);
 
-        // The url field is empty in this class as shown, so the target must be set before this
-        // runs.
+        // The caller points url at the analytics server before this runs.
         WWW www = new WWW(url, form);
         CoroutineTool.DoCoroutine(DoRequestWithTag(www, null));
     }

@@ -102,4 +102,38 @@ public static class SdkToU3d
     public static void SaveAccountImage(string filePath)
     {
     }
+    public static void TrackPageBeginWithName(string pageName)
+    {
+    }
+    public static void TrackPageEndWithName(string pageName)
+    {
+    }
+    public static void TrackButtonActionWithName(string buttonName)
+    {
+    }
+    public static void MobileVibrate()
+    {
+    }
+    public static void ReportScoreByGameMode(int gameMode, int score)
+    {
+    }
+    public static void Share()
+    {
+    }
+    public static void WeChatShare()
+    {
+    }
+    public static void WeChatShareWithScore(int score)
+    {
+    }
+    public static void FacebookInviteFriends()
+    {
+    }
+    public static void ShowUnityAds()
+    {
+    }
+    public static bool GetIfHaveACommentButton()
+    {
+        return false;
+    }
 }

@@ -1826,7 +1826,7 @@ public class GameController : MonoBehaviour
         // Rating pays 100 points once; the saved flag blocks later claims.
         if (propertyInterfaceClickEnable && MyClass.MyClass_Game_firstRateFromPropertyInterface == 1)//变为不能反复评价版本
         {
-            SdkToU3d.Comment();
+            SdkToU3d.RateUs();
             SdkToU3d.TrackButtonActionWithName("RateGameButton");
             MyClass.AudioPlay(soundPlayer, Resources.Load<AudioClip>("Audio/Button"), MyClass.MyClass_Game_soundEnable);
             MyClass.MyClass_Game_propertyPoints += 100;

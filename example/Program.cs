@@ -1,0 +1,20 @@
+// The start: dotnet run --project example -- MODE [LEVEL] TOKEN...
+// MODE 0 endless, 1 challenge level LEVEL, 2 climbing, 3 tutorial. A token is what a player does:
+// L or R taps the left or right half of the screen, W<seconds> waits, pause sends the application
+// pause, any other token presses the GameController button of that name.
+using System;
+using System.Linq;
+
+if (args.Length == 0 || !int.TryParse(args[0], out int mode))
+{
+    Console.WriteLine("usage: dotnet run --project example -- MODE [LEVEL] TOKEN...");
+    return 1;
+}
+bool hasLevel = args.Length > 1 && int.TryParse(args[1], out _);
+Game.Start(mode, hasLevel ? int.Parse(args[1]) : 0);
+Console.WriteLine("start: " + Game.Status());
+foreach (string token in args.Skip(hasLevel ? 2 : 1))
+{
+    Console.WriteLine(token + ": " + Game.Do(token));
+}
+return 0;
