@@ -28,7 +28,15 @@ static class Play
         global::Game.Start(mode, level);
     }
 
-    public static string Do(params string[] tokens) => tokens.Select(global::Game.Do).Last();
+    public static string Do(params string[] tokens)
+    {
+        string line = null;
+        foreach (string token in tokens)
+        {
+            line = global::Game.Do(token);
+        }
+        return line;
+    }
 
     public static Cap Cap(int position) => Enumerable.Range(0, 2).Select(i => Game.player.GetChild(i).GetComponent<Cap>()).First(cap => cap.capPositionIndex == position);
 

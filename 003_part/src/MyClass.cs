@@ -34,7 +34,7 @@ public static class MyClass
     public static int[] MyClass_Game_tutorialModeClickAnswer = { 0, 1, 0, 0, 0, 1, 0, 1, 1, 1, 1, 0, 1, 0, 1, 0, 1, 1, 0, 1, 0 };
 
     //场景布局，方块池与玩家的本地坐标/////////////////////////////////////////////
-    public static int MyClass_Game_fixedBlockNumber = 10;                                   //同屏方块数
+    public static int MyClass_Game_fixedBlockNumber = 7;                                    //同屏方块数
     public static Vector3 MyClass_Game_firstBlockLocalPosition = new Vector3(0, -300, 0);
     public static Vector3[] MyClass_Game_blockSpace = { new Vector3(-108, 144, 0), new Vector3(108, 144, 0) };
     public static Vector3[] MyClass_Game_capSpace = { new Vector3(0, 110, 0), new Vector3(0, 55, 0) };   //0上帽，1下帽
