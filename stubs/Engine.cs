@@ -10,8 +10,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string objectName;
         internal bool destroyed;
+
+        public virtual string name { get => objectName; set => objectName = value; }
 
         internal virtual bool gone => destroyed;
 
@@ -100,7 +102,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform { gameObject = this, name = name };
+            transform = new Transform { gameObject = this };
             components.Add(transform);
             Host.objects.Add(this);
         }
@@ -114,7 +116,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this, name = name };
+            T component = new T { gameObject = this };
             components.Add(component);
             if (component is MonoBehaviour behaviour && !Host.building && activeInHierarchy)
             {
@@ -247,6 +249,8 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
 
         public Transform transform => gameObject.transform;
+
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         internal override bool gone => destroyed || gameObject.destroyed;
 
