@@ -107,7 +107,7 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public bool activeInHierarchy => activeSelf && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public static GameObject Find(string name)
         {
