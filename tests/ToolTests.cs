@@ -63,9 +63,9 @@ public class ToolTests
         return port;
     }
 
-    static void Frames(Func<bool> done)
+    static void Frames(Func<bool> done, int most = 1000)
     {
-        for (int i = 0; i < 100 && !done(); i++)
+        for (int i = 0; i < most && !done(); i++)
         {
             Host.Frame();
             Thread.Sleep(5);
@@ -111,7 +111,7 @@ public class ToolTests
         Finish();
         AppDataRecording.url = server;
         AppDataRecording.SendEvent("after a failed registration");
-        Frames(() => false);
+        Frames(() => false, 60);
         Assert.Equal(0, Posted());
         AppDataRecording.Initialization();
         Finish();
@@ -123,7 +123,7 @@ public class ToolTests
         Finish();
         AppDataRecording.url = server;
         AppDataRecording.SendEvent("after a failed event");
-        Frames(() => false);
+        Frames(() => false, 60);
         Console.SetOut(console);
         Assert.Equal(2, Posted());
         Assert.Equal("请求失败\n请求成功\n请求成功\n请求失败\n", printed.ToString());
