@@ -92,7 +92,7 @@ public static class Game
         if (game.blockList.Count > game.currentTargetBlockIndex + 1)
         {
             Block next = game.blockList[game.currentTargetBlockIndex + 1];
-            line.Add("next " + next.blockColor + " type " + next.blockType);
+            line.Add("next " + next.blockColor + " type " + next.blockType + ", then " + string.Join(" ", game.blockList.Skip(game.currentTargetBlockIndex + 2).Select(block => block.blockColor)));
         }
         if (game.gradeStar.activeSelf)
         {
