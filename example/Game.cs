@@ -94,6 +94,10 @@ public static class Game
             Block next = game.blockList[game.currentTargetBlockIndex + 1];
             line.Add("next " + next.blockColor + " type " + next.blockType + ", then " + string.Join(" ", game.blockList.Skip(game.currentTargetBlockIndex + 2).Select(block => block.blockColor)));
         }
+        if (game.playerFrozenLayer > 0)
+        {
+            line.Add("frozen " + game.playerFrozenLayer);
+        }
         if (game.gradeStar.activeSelf)
         {
             line.Add("stars " + Enumerable.Range(0, 3).Count(i => game.gradeStar.transform.GetChild(i).gameObject.activeSelf));
