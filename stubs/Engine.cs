@@ -94,7 +94,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public readonly Transform transform;
-        public bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
         internal readonly List<Component> components = new List<Component>();
         internal bool persistent;
         internal bool asset;
