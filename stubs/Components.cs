@@ -100,11 +100,13 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
     }
 
-    // Posts the form over HTTP for real; error is null on success, text is the answer.
-    public class WWW : CustomYieldInstruction
+    // Posts the form over HTTP for real; error is null on success, text is the answer. Dispose
+    // releases the answer.
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task request;
+        HttpResponseMessage response;
 
         public string text { get; private set; }
         public string error { get; private set; }
@@ -115,7 +117,7 @@ namespace UnityEngine
             {
                 try
                 {
-                    HttpResponseMessage response = await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
+                    response = await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
                     text = await response.Content.ReadAsStringAsync();
                     error = response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
@@ -127,6 +129,8 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting => !request.IsCompleted;
+
+        public void Dispose() => response?.Dispose();
     }
 }
 

@@ -30,6 +30,7 @@ public class AppDataRecording
         yield return www;
         bool isSucceed = string.IsNullOrEmpty(www.error);
         string response = isSucceed ? www.text :www.error;
+        www.Dispose();
         if (isSucceed)
         {
             Debug.Log("请求成功" +response);
